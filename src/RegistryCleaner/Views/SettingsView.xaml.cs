@@ -1,0 +1,46 @@
+using System.Diagnostics;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using AbSettings;
+using AbSettingsKeeper;
+using RegistryCleaner.Properties;
+using File = System.IO.File;
+
+namespace RegistryCleaner.Views
+{
+  public partial class SettingsView : UserControl
+  {
+    public SettingsView()
+    {
+      InitializeComponent();
+    }
+
+    private void Link_Click(object sender, System.EventArgs e)
+    {
+      // The wait cursor covers the update check, which runs synchronously on the UI thread.
+      Cursor = Cursors.Wait;
+      C.CheckForUpdates(false);
+      Cursor = Cursors.Arrow;
+    }
+    private void Link_Click_Language_Missing(object sender, System.EventArgs e)
+    {
+      Cursor = Cursors.Wait;
+      string appDir = Path.Combine(G.GetAppDirectory(), "AbFlexTransEditor.exe");
+
+      // Without a local default.lang the editor is started with just "default"; otherwise it opens
+      // that file for this app with instructions shown.
+      if (!File.Exists(G.GetLocalAppDataLangPath() + "default.lang"))
+      {
+        Process.Start(appDir, "default");
+      }
+      else
+      {
+        Process.Start(appDir, "filepath=\"" + G.GetLocalAppDataLangPath() + "default.lang\" appName=\"" + G.S.AppName + "\" showinstructions=true");
+      }
+
+      Cursor = Cursors.Arrow;
+    }
+  }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Windows;
+using System.Windows.Input;
+
+namespace TalnoRex.ViewModel.Commands
+{
+    public class MinimzeApplicationCommand : ICommand
+    {
+        #region Implementation of ICommand
+
+        public event EventHandler CanExecuteChanged;
+
+
+        /// <summary>
+        /// Raises CanExecuteChanged so bound controls see CanExecute turn false once minimized.
+        /// </summary>
+        public void Execute(object parameter)
+        {
+				Application.Current.MainWindow.WindowState= WindowState.Minimized;
+
+            if (CanExecuteChanged != null)
+            {
+                CanExecuteChanged(this, EventArgs.Empty);
+            }
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            // Requires a main window; a null MainWindow throws.
+            return Application.Current.MainWindow.WindowState!=WindowState.Minimized;
+        }
+
+        #endregion
+    }
+}
