@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Reflection;
 using AbSettings;
 using RegistryCleaner.Utils;
+using FolderVisualizer.MVVMHelper;
 
 namespace RegistryCleaner.Utils
 {

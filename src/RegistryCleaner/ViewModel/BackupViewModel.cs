@@ -43,7 +43,7 @@ namespace RegistryCleaner.ViewModel
       set
       {
         _selectedBackupItem = value;
-        InvokePropertyChanged("SelectedRestorePoint");
+        InvokePropertyChanged("SelectedBackupItem");
         // IsRestoreEnabled is derived from the selection, so it is re-raised here.
         InvokePropertyChanged("IsRestoreEnabled");
       }

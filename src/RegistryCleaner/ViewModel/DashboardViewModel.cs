@@ -7,7 +7,6 @@ using AbRegistryScanner.Interfaces;
 using AbRegistryWrapper.Backup.SystemRestore;
 using AbSettings;
 using Check;
-using Check.Semaphore;
 using RegistryCleaner.View;
 using Microsoft.Win32;
 using Microsoft.Win32.TaskScheduler;

@@ -3,9 +3,11 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using AbFlexTrans;
 using AbSettings;
 using AbSettingsKeeper;
 using RegistryCleaner.Properties;
+using RegistryCleaner.ViewModel;
 using File = System.IO.File;
 
 namespace RegistryCleaner.Views
@@ -15,6 +17,9 @@ namespace RegistryCleaner.Views
     public SettingsView()
     {
       InitializeComponent();
+      // The languages are listed before the view model is bound, so the saved one is selected at once.
+      m_languageList.ItemsSource = LanguageManager.Instance.GetSupportedLanguages();
+      DataContext = new SettingsViewModel();
     }
 
     private void Link_Click(object sender, System.EventArgs e)
