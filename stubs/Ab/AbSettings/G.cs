@@ -16,6 +16,7 @@ namespace AbSettings
     public static class G
     {
         private static LanguageInfo _language;
+        private static readonly object _logLock = new object();
 
         public static event EventHandler CurrentLanguageChanged;
 
@@ -61,10 +62,16 @@ namespace AbSettings
             return AppDomain.CurrentDomain.BaseDirectory;
         }
 
+        /// <summary>
+        /// The scan logs from its worker thread, so writes are taken one at a time.
+        /// </summary>
         public static void log(string message)
         {
-            Directory.CreateDirectory(GetLocalAppDataPath());
-            File.AppendAllText(Path.Combine(GetLocalAppDataPath(), "log.txt"), DateTime.Now.ToString("s") + " " + message + Environment.NewLine);
+            lock (_logLock)
+            {
+                Directory.CreateDirectory(GetLocalAppDataPath());
+                File.AppendAllText(Path.Combine(GetLocalAppDataPath(), "log.txt"), DateTime.Now.ToString("s") + " " + message + Environment.NewLine);
+            }
         }
 
         public static void log(Exception exception)
