@@ -13,7 +13,7 @@ namespace RegistryCleaner.Tests
     public class ApplicationTemplateApiCallTests
     {
         [Fact]
-        public void Execute_PostsTheKeyAndLogsAKeyChange()
+        public async Task Execute_PostsTheKeyAndLogsAKeyChange()
         {
             using (new TestFolder())
             using (var listener = new HttpListener())
@@ -36,7 +36,7 @@ namespace RegistryCleaner.Tests
 
                 Assert.True(new ApplicationTemplateApiCall().Execute());
 
-                var data = server.Result;
+                var data = await server;
                 Assert.Equal("RegistryCleaner", data["strangeKey"]);
                 Assert.Equal("RegistryCleaner", data["app"]);
                 Assert.Contains("version", data.Keys);
