@@ -49,7 +49,12 @@ namespace AbSettings
 
         public static string GetLocalAppDataPath()
         {
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Obrotia", S.AppName ?? string.Empty) + Path.DirectorySeparatorChar;
+            return GetLocalAppDataPath(S.AppName);
+        }
+
+        internal static string GetLocalAppDataPath(string appName)
+        {
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Obrotia", appName ?? string.Empty) + Path.DirectorySeparatorChar;
         }
 
         public static string GetLocalAppDataLangPath()

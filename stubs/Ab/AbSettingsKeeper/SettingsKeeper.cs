@@ -43,7 +43,7 @@ namespace AbSettingsKeeper
 
         private string FilePath
         {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Obrotia", _appName ?? string.Empty, "settings.json"); }
+            get { return Path.Combine(AbSettings.G.GetLocalAppDataPath(_appName), "settings.json"); }
         }
 
         private Dictionary<string, string> Read()
