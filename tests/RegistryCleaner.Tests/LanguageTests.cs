@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using AbFlexTrans;
 using AbSettings;
+using RegistryCleaner.Utils;
 using RegistryCleaner.ViewModel;
 using Xunit;
 
@@ -84,6 +86,34 @@ namespace RegistryCleaner.Tests
                 Assert.Equal(new[] { "Language" }, changed);
                 Assert.Equal("de", viewModel.Language);
                 Assert.Equal("Übersicht", new Language().ProgramTabOverview);
+            }
+        }
+
+        /// <summary>
+        /// A setting whose accessors the JIT inlines into their caller, as an optimised build may do.
+        /// </summary>
+        private class InlinedSetting : ViewModelSettingsKeeperBase
+        {
+            public string Colour
+            {
+                [MethodImpl(MethodImplOptions.AggressiveInlining)]
+                get { return GetSkValue("red"); }
+                [MethodImpl(MethodImplOptions.AggressiveInlining)]
+                set { InvokeSkPropertyChanged(value); }
+            }
+        }
+
+        [Fact]
+        public void SettingsKeeper_KeepsAnInlinedPropertyUnderItsName()
+        {
+            using (new TestFolder())
+            {
+                var viewModel = new InlinedSetting();
+
+                viewModel.Colour = "blue";
+
+                Assert.Equal("blue", G.Sk.GetValue("Colour", string.Empty));
+                Assert.Equal("blue", viewModel.Colour);
             }
         }
     }

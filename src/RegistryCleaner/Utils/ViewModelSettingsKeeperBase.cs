@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using AbSettings;
 using RegistryCleaner.Utils;
 using FolderVisualizer.MVVMHelper;
@@ -10,11 +11,10 @@ namespace RegistryCleaner.Utils
   public class ViewModelSettingsKeeperBase : ViewModelBase
   {
     //update Setting when invoking property changed. also invokes notify property changed throug property name at end!!
-    public void InvokeSkPropertyChanged(string value)
+    public void InvokeSkPropertyChanged(string value, [CallerMemberName] string propertyName = null)
     {
       try
       {
-        string propertyName = GetPropertyName();
         PropertyInfo propertyInfo = GetType().GetProperty(propertyName);
 
         // The setting is stored only when the property's declared type matches the overload;
@@ -35,11 +35,10 @@ namespace RegistryCleaner.Utils
       }
     }
 
-    public void InvokeSkPropertyChanged(bool value)
+    public void InvokeSkPropertyChanged(bool value, [CallerMemberName] string propertyName = null)
     {
       try
       {
-        string propertyName = GetPropertyName();
         PropertyInfo propertyInfo = GetType().GetProperty(propertyName);
 
         if (propertyInfo.PropertyType == typeof(bool))
@@ -54,11 +53,10 @@ namespace RegistryCleaner.Utils
       }
     }
 
-    public void InvokeSkPropertyChanged(int value)
+    public void InvokeSkPropertyChanged(int value, [CallerMemberName] string propertyName = null)
     {
       try
       {
-        string propertyName = GetPropertyName();
         PropertyInfo propertyInfo = GetType().GetProperty(propertyName);
 
         if (propertyInfo.PropertyType == typeof(int))
@@ -73,35 +71,38 @@ namespace RegistryCleaner.Utils
       }
     }
 
+    // The typed overloads take the property's name from the compiler; only GetSkValue() looks it up
+    // on the stack, so neither method may be inlined.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public string GetPropertyName()
     {
-      // Frame 2 skips this method and the InvokeSkPropertyChanged or GetSkValue overload, landing
-      // on the property accessor that called it.
+      // Frame 2 skips this method and GetSkValue(), landing on the property accessor that called it.
       StackFrame stackFrame = new StackFrame(2);
       // Removing four characters strips the "set_" or "get_" accessor prefix, so "set_Language"
-      // gives "Language". These helpers must be called directly from a property accessor.
+      // gives "Language". GetSkValue() must be called directly from a property accessor.
       return stackFrame.GetMethod().Name.Remove(0, 4); //settings methodName always is set foo on Settingspropertyname
     }
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public object GetSkValue()
     {
       // An unstored setting comes back as the empty string.
       return G.Sk.GetValue(GetPropertyName(), string.Empty);
     }
 
-    public string GetSkValue(string defaultValue)
+    public string GetSkValue(string defaultValue, [CallerMemberName] string propertyName = null)
     {
-      return G.Sk.GetValue(GetPropertyName(), defaultValue);
+      return G.Sk.GetValue(propertyName, defaultValue);
     }
 
-    public bool GetSkValue(bool defaultValue)
+    public bool GetSkValue(bool defaultValue, [CallerMemberName] string propertyName = null)
     {
-      return G.Sk.GetValue(GetPropertyName(), defaultValue);
+      return G.Sk.GetValue(propertyName, defaultValue);
     }
 
-    public int GetSkValue(int defaultValue)
+    public int GetSkValue(int defaultValue, [CallerMemberName] string propertyName = null)
     {
-      return G.Sk.GetValue(GetPropertyName(), defaultValue);
+      return G.Sk.GetValue(propertyName, defaultValue);
     }
   }
 }
