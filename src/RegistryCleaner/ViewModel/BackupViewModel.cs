@@ -143,10 +143,20 @@ namespace RegistryCleaner.ViewModel
       BeforeRestoreMessageVisibility = Visibility.Collapsed;
       RestoreWaitingWindowVisibility = Visibility.Visible;
 
-      // Restore runs off the UI thread. The waiting notice is never hidden: the continuation
-      // restarts Windows ten seconds later, whether Restore succeeded or threw.
+      // Restore runs off the UI thread. When it succeeds, the continuation restarts Windows ten
+      // seconds later and the waiting notice stays; when it throws, the error is logged, the
+      // notice is hidden and nothing restarts.
       Task.Factory.StartNew(() => _registryBackup.Restore(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Obrotia/RegistryCleaner/Backups/"), SelectedBackupItem.Id))
-          .ContinueWith(prevTask => Process.Start("ShutDown", "/r /t 10"));
+          .ContinueWith(prevTask =>
+          {
+            if (prevTask.IsFaulted)
+            {
+              G.log(prevTask.Exception);
+              RestoreWaitingWindowVisibility = Visibility.Collapsed;
+              return;
+            }
+            Process.Start("ShutDown", "/r /t 10");
+          });
     }
 
     private void Remove(object obj)

@@ -733,6 +733,16 @@ namespace RegistryCleaner.ViewModel
             IsDefragButtonEnabled = true;
             IsExpertDrawerEnabled = true;
 
+            // A run that threw keeps its phase, so the button runs it again: a failed scan offers no
+            // cleaning, and a failed clean records no last scan.
+            if (e.Error != null)
+            {
+                AbSettings.G.log(e.Error);
+                ScanStyle = (Style)Application.Current.Resources["RunGreenButtonStyle"];
+                ScanButtonText = _gotScanned ? Language.Instance.DashboardScanButtonCleaningText : Language.Instance.DashboardScanButtonRunText;
+                return;
+            }
+
             // _gotScanned false means this run was the scan phase. Results are kept and the button
             // now offers cleaning.
             if (!_gotScanned)
@@ -831,6 +841,12 @@ namespace RegistryCleaner.ViewModel
         private void _backgroundDefragWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             DefraggingWaitingWindowVisibility = Visibility.Collapsed;
+            // A defrag that threw is logged and shows no success message.
+            if (e.Error != null)
+            {
+                AbSettings.G.log(e.Error);
+                return;
+            }
             AfterDefragMessageVisibility = Visibility.Visible;
         }
 
