@@ -106,9 +106,10 @@ namespace Check
 
                 if (schedular.Status != ServiceControllerStatus.Running)
                 {
-                    // Start() returns before the service is running, and Status is not refreshed,
-                    // so the check below can report false for a service that is still starting.
+                    // Start() returns before the service is running; waiting for it also refreshes
+                    // Status for the check below, which reports false if it is not running in time.
                     schedular.Start();
+                    WaitUntilRunning(schedular);
                 }
                 if (!ServiceHelper.serviceDisabled(schedular) && schedular.Status == ServiceControllerStatus.Running)
                 {
@@ -132,6 +133,7 @@ namespace Check
                 if (wmi.Status != ServiceControllerStatus.Running)
                 {
                     wmi.Start();
+                    WaitUntilRunning(wmi);
                 }
                 if (!ServiceHelper.serviceDisabled(wmi) && wmi.Status == ServiceControllerStatus.Running)
                 {
@@ -155,6 +157,7 @@ namespace Check
                 if (shadow.Status != ServiceControllerStatus.Running)
                 {
                     shadow.Start();
+                    WaitUntilRunning(shadow);
                 }
                 if (!ServiceHelper.serviceDisabled(shadow) && shadow.Status == ServiceControllerStatus.Running)
                 {
@@ -167,6 +170,17 @@ namespace Check
 
         }
 
+        private static void WaitUntilRunning(ServiceController service)
+        {
+            try
+            {
+                service.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
+            }
+            catch (System.ServiceProcess.TimeoutException)
+            {
+                // Status holds the last state read, so the caller reports false.
+            }
+        }
 
     }
 }

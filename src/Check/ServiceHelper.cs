@@ -30,18 +30,24 @@ namespace Check
         [DllImport("advapi32.dll", EntryPoint = "OpenSCManagerW", ExactSpelling = true, CharSet = CharSet.Unicode, SetLastError = true)]
         public static extern IntPtr OpenSCManager(string machineName, string databaseName, uint dwAccess);
 
+        // Declared without SetLastError, so closing a handle keeps the last error of the call before.
+        [DllImport("advapi32.dll")]
+        static extern bool CloseServiceHandle(IntPtr hSCObject);
+
         public static void ChangeStartMode(ServiceController svc, ServiceStartMode mode)
         {
             // Full manager access fails without elevation, which surfaces as the exception below.
             var scManagerHandle = OpenSCManager(null, null, SC_MANAGER_ALL_ACCESS);
             if (scManagerHandle == IntPtr.Zero)
                 throw new ExternalException("Open Service Manager Error");
-            // The manager and service handles are not closed on any path.
             var serviceHandle = OpenService(scManagerHandle,
                                             svc.ServiceName,
                                             SERVICE_QUERY_CONFIG | SERVICE_CHANGE_CONFIG);
             if(serviceHandle == IntPtr.Zero)
+            {
+                CloseServiceHandle(scManagerHandle);
                 throw new ExternalException("Open Service Error");
+            }
 
             // Only the start type changes; null strings and a zero tag pointer leave the other
             // settings untouched.
@@ -58,11 +64,12 @@ namespace Check
                             null,
                             null);
 
+            CloseServiceHandle(serviceHandle);
+            CloseServiceHandle(scManagerHandle);
 
             if (result == false)
             {
-                // The last error is read right after the failed call, before any other interop
-                // call can overwrite it.
+                // The last error is still the failed call's: CloseServiceHandle does not set it.
                 var nError = Marshal.GetLastWin32Error();
                 var win32Exception = new System.ComponentModel.Win32Exception(nError);
                 throw new ExternalException("Could not change service start type: "
@@ -82,14 +89,16 @@ namespace Check
             RegistryKey someKey = Registry.LocalMachine;
             const string subkey = @"SYSTEM\CurrentControlSet\services\";
 
-            // Opened read-only and never disposed.
-            RegistryKey key = someKey.OpenSubKey(subkey + controller.ServiceName, false);
-            if (key != null)
+            // Opened read-only and disposed on return.
+            using (RegistryKey key = someKey.OpenSubKey(subkey + controller.ServiceName, false))
             {
-                object value = key.GetValue("Start");
-                if (value != null && value.ToString() == "4")
+                if (key != null)
                 {
-                    return true;
+                    object value = key.GetValue("Start");
+                    if (value != null && value.ToString() == "4")
+                    {
+                        return true;
+                    }
                 }
             }
             return false;
