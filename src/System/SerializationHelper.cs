@@ -7,8 +7,8 @@ namespace System
     public class SerializationHelper
     {
         /// <summary>
-        /// Round-trips through the machine's ANSI code page (Encoding.Default), so text outside
-        /// that code page can be lost; Deserialize must use the same encoding.
+        /// The serializer writes UTF-8 with no byte-order mark, and the text is read back as UTF-8;
+        /// Deserialize must use the same encoding.
         /// </summary>
         public static string Serialize(object o)
         {
@@ -21,7 +21,7 @@ namespace System
             var result = new byte[ms.Length];
             ms.Read(result, 0, result.Length);
             ms.Close();
-            return Encoding.Default.GetString(result);
+            return Encoding.UTF8.GetString(result);
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace System
         public static object Deserialize(Type type, string xml)
         {
             var ms = new MemoryStream();
-            var xmlbyte = Encoding.Default.GetBytes(xml);
+            var xmlbyte = Encoding.UTF8.GetBytes(xml);
             ms.Write(xmlbyte, 0, xmlbyte.Length);
             ms.Position = 0;
             var x = new XmlSerializer(type);

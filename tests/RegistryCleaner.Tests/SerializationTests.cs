@@ -31,11 +31,13 @@ namespace RegistryCleaner.Tests
         [Fact]
         public void SerializationHelper_RoundTripsAndRefusesXmlOfAnotherType()
         {
-            var xml = SerializationHelper.Serialize(new Sample { Name = "n", Count = 3 });
+            var xml = SerializationHelper.Serialize(new Sample { Name = "Größe", Count = 3 });
 
             var read = (Sample)SerializationHelper.Deserialize(typeof(Sample), xml);
 
-            Assert.Equal("n", read.Name);
+            Assert.StartsWith("<?xml", xml);
+            Assert.Contains("<Name>Größe</Name>", xml);
+            Assert.Equal("Größe", read.Name);
             Assert.Equal(3, read.Count);
             Assert.Throws<InvalidOperationException>(() => SerializationHelper.Deserialize(typeof(Sample), SerializationHelper.Serialize("text")));
         }
