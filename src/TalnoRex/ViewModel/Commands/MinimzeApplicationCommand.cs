@@ -12,11 +12,14 @@ namespace TalnoRex.ViewModel.Commands
 
 
         /// <summary>
-        /// Raises CanExecuteChanged so bound controls see CanExecute turn false once minimized.
+        /// Raises CanExecuteChanged so bound controls see CanExecute turn false once minimized, and
+        /// again on each later change of the window's state, so a restore turns it true.
         /// </summary>
         public void Execute(object parameter)
         {
 				Application.Current.MainWindow.WindowState= WindowState.Minimized;
+            Application.Current.MainWindow.StateChanged -= MainWindow_StateChanged;
+            Application.Current.MainWindow.StateChanged += MainWindow_StateChanged;
 
             if (CanExecuteChanged != null)
             {
@@ -31,5 +34,13 @@ namespace TalnoRex.ViewModel.Commands
         }
 
         #endregion
+
+        private void MainWindow_StateChanged(object sender, EventArgs e)
+        {
+            if (CanExecuteChanged != null)
+            {
+                CanExecuteChanged(this, EventArgs.Empty);
+            }
+        }
     }
 }

@@ -12,8 +12,8 @@ namespace TalnoRex.ViewModel.Commands
 
 
         /// <summary>
-        /// Accepts a bool or a "true"/"false" string; any other string makes Boolean.Parse throw.
-        /// The parsed value is not used afterwards.
+        /// Accepts a bool or a "true"/"false" string telling that the window is minimized; any other
+        /// string makes Boolean.Parse throw. A minimized window is shown in its normal state.
         /// </summary>
         public void Execute(object parameter)
         {
@@ -27,6 +27,10 @@ namespace TalnoRex.ViewModel.Commands
             }
 			Application.Current.MainWindow = Application.Current.MainWindow;			
 			Application.Current.MainWindow.Show();
+            if (minimazed || Application.Current.MainWindow.WindowState == WindowState.Minimized)
+            {
+                Application.Current.MainWindow.WindowState = WindowState.Normal;
+            }
 
             if (CanExecuteChanged != null)
             {
