@@ -86,11 +86,10 @@ namespace Check
             if (controller == null)
                 return false;
 
-            RegistryKey someKey = Registry.LocalMachine;
             const string subkey = @"SYSTEM\CurrentControlSet\services\";
 
             // Opened read-only and disposed on return.
-            using (RegistryKey key = someKey.OpenSubKey(subkey + controller.ServiceName, false))
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(subkey + controller.ServiceName, false))
             {
                 if (key != null)
                 {
