@@ -173,15 +173,15 @@ namespace RegistryCleaner
                 Dictionary<string, string> GermanAttributeEntries = new Dictionary<string, string>();
 
 
-                foreach (var propertyInfo in m_properties)
+                foreach (var propertyName in m_properties)
                 {
                     // Only writable string properties take part; VersionInfo and LanguageInfo are
                     // skipped here because they are read-only or not strings.
-                    if (typeof(Language).GetProperty(propertyInfo).PropertyType != typeof(string)) continue;
-                    if (!typeof(Language).GetProperty(propertyInfo).CanWrite) continue;
+                    if (typeof(Language).GetProperty(propertyName).PropertyType != typeof(string)) continue;
+                    if (!typeof(Language).GetProperty(propertyName).CanWrite) continue;
                     // Each text is first reloaded from the current language's entries, so the
                     // later value check sees what the active .lang file provides for this key.
-                    typeof(Language).GetProperty(propertyInfo).SetValue(this, AbSettings.G.Language.GetEntry(propertyInfo),null);
+                    typeof(Language).GetProperty(propertyName).SetValue(this, AbSettings.G.Language.GetEntry(propertyName),null);
 
                   
 
@@ -196,38 +196,38 @@ namespace RegistryCleaner
 
                     }
 
-                    var propertyValue = (string)typeof(Language).GetProperty(propertyInfo).GetValue(this,null);
-                    var tempDefaultValue =
-                        typeof(Language).GetProperty(propertyInfo).GetCustomAttributes(typeof(DefaultValueAttribute),
+                    var propertyValue = (string)typeof(Language).GetProperty(propertyName).GetValue(this,null);
+                    var defaultValueAttributes =
+                        typeof(Language).GetProperty(propertyName).GetCustomAttributes(typeof(DefaultValueAttribute),
                                                                                        false);
-                    var tempGermanValue =
-                        typeof(Language).GetProperty(propertyInfo).GetCustomAttributes(typeof(GermanAttribute),
+                    var germanAttributes =
+                        typeof(Language).GetProperty(propertyName).GetCustomAttributes(typeof(GermanAttribute),
                                                                                        false);
                     string defaultValue = null;
                     // Properties without exactly one DefaultValue attribute contribute nothing to
                     // the English file and keep whatever value was loaded, possibly empty.
-                    if (tempDefaultValue.Length == 1)
+                    if (defaultValueAttributes.Length == 1)
                     {
-                        defaultValue = (string)((DefaultValueAttribute)tempDefaultValue[0]).Value;
+                        defaultValue = (string)((DefaultValueAttribute)defaultValueAttributes[0]).Value;
                         // An empty or missing translation is replaced in memory by the English
                         // default, so the UI never shows a blank for a property that has a
                         // DefaultValue.
                         if (string.IsNullOrEmpty(propertyValue))
                         {
-                            AbSettings.G.log(string.Format("PROPERTY {0} NOT SET! Replacing with DefaultValue ", propertyInfo));
-                            typeof(Language).GetProperty(propertyInfo).SetValue(this,defaultValue,null);
+                            AbSettings.G.log(string.Format("PROPERTY {0} NOT SET! Replacing with DefaultValue ", propertyName));
+                            typeof(Language).GetProperty(propertyName).SetValue(this,defaultValue,null);
                             
                         }
 
                         // Dictionary.Add throws on a repeated key; property names are unique, so
                         // each key is added at most once per run.
-                        EnglishAttributeEntries.Add(propertyInfo, (string)((DefaultValueAttribute)tempDefaultValue[0]).Value);
+                        EnglishAttributeEntries.Add(propertyName, defaultValue);
                     }
                     // German entries are collected independently of DefaultValue, so a property
                     // may appear in only one of the two files.
-                    if (tempGermanValue.Length == 1)
+                    if (germanAttributes.Length == 1)
                     {
-                        GermanAttributeEntries.Add(propertyInfo, ((GermanAttribute)tempGermanValue[0]).Value);
+                        GermanAttributeEntries.Add(propertyName, ((GermanAttribute)germanAttributes[0]).Value);
                     }
 
                 }
