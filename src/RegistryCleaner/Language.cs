@@ -291,7 +291,7 @@ namespace RegistryCleaner
             // attribute and lang\de.lang exists.
             if (GermanAttributeEntries.Count > 0 && File.Exists(deLangPath))
             {
-                var germanLangInfo = AbFlexTrans.AbFlexTrans.LoadFromFile(Directory.GetCurrentDirectory() + "\\lang\\de.lang");
+                var germanLangInfo = AbFlexTrans.AbFlexTrans.LoadFromFile(deLangPath);
 
                 foreach (var entry in GermanAttributeEntries)
                 {
@@ -303,11 +303,9 @@ namespace RegistryCleaner
                     else
                         germanLangInfo.Entries[entry.Key] = entry.Value;
                 }
-                {
-                    // As with the English file, the German result goes to a relative path two
-                    // levels up rather than replacing lang\de.lang.
-                    AbFlexTrans.AbFlexTrans.WriteToFile(germanLangInfo,@"../../de.lang");
-                }
+                // As with the English file, the German result goes to a relative path two
+                // levels up rather than replacing lang\de.lang.
+                AbFlexTrans.AbFlexTrans.WriteToFile(germanLangInfo,@"../../de.lang");
             }
         }
 
