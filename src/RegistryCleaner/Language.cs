@@ -814,10 +814,9 @@ namespace RegistryCleaner
         {
             try
             {
-                var t = "ManualName_" + GetLanguageShortLettersLowercase();
                 // Any failure, including an unknown language or a null language code, makes the
                 // manual name empty, which HasManual treats as no manual.
-                return (string)(typeof(RegistryCleaner.Properties.Settings).GetProperty(t)
+                return (string)(typeof(RegistryCleaner.Properties.Settings).GetProperty("ManualName_" + GetLanguageShortLettersLowercase())
                     .GetValue(C.S, null));
             }
             catch (Exception)
