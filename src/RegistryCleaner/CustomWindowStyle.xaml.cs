@@ -108,14 +108,14 @@ namespace RegistryCleaner
                 // activation and during drags.
                 m_mainWindow.Activated += (d, e) =>
                 {
-                    check();
+                    SyncMinMaxButton();
                 };
 
-                check();
+                SyncMinMaxButton();
             }
         }
 
-        private void check()
+        private void SyncMinMaxButton()
         {
             if (m_mainWindow.WindowState == WindowState.Maximized)
             {
@@ -139,8 +139,8 @@ namespace RegistryCleaner
 
         private void m_minMaxBox_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            // Toggles by the button's mode, not the window state, so check must keep the two in
-            // line.
+            // Toggles by the button's mode, not the window state, so SyncMinMaxButton must keep the
+            // two in line.
             if (m_minMaxBox.Modus == MinMaxButton.ModusTyps.Maximize)
             {
                 m_mainWindow.WindowState = WindowState.Maximized;
@@ -157,7 +157,7 @@ namespace RegistryCleaner
         {
             if (e.LeftButton == MouseButtonState.Pressed)
             {
-                check();
+                SyncMinMaxButton();
             }
         }
 
