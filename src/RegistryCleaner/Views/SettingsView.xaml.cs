@@ -32,17 +32,17 @@ namespace RegistryCleaner.Views
     private void Link_Click_Language_Missing(object sender, System.EventArgs e)
     {
       Cursor = Cursors.Wait;
-      string appDir = Path.Combine(G.GetAppDirectory(), "AbFlexTransEditor.exe");
+      string editorPath = Path.Combine(G.GetAppDirectory(), "AbFlexTransEditor.exe");
 
       // Without a local default.lang the editor is started with just "default"; otherwise it opens
       // that file for this app with instructions shown.
       if (!File.Exists(G.GetLocalAppDataLangPath() + "default.lang"))
       {
-        Process.Start(appDir, "default");
+        Process.Start(editorPath, "default");
       }
       else
       {
-        Process.Start(appDir, "filepath=\"" + G.GetLocalAppDataLangPath() + "default.lang\" appName=\"" + G.S.AppName + "\" showinstructions=true");
+        Process.Start(editorPath, "filepath=\"" + G.GetLocalAppDataLangPath() + "default.lang\" appName=\"" + G.S.AppName + "\" showinstructions=true");
       }
 
       Cursor = Cursors.Arrow;
