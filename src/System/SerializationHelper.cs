@@ -12,9 +12,9 @@ namespace System
         /// </summary>
         public static string Serialize(object o)
         {
-            var xz = new XmlSerializer(o.GetType());
+            var serializer = new XmlSerializer(o.GetType());
             var ms = new MemoryStream();
-            xz.Serialize(ms, o);
+            serializer.Serialize(ms, o);
 
             ms.Position = 0;
 
@@ -33,8 +33,8 @@ namespace System
             var xmlbyte = Encoding.UTF8.GetBytes(xml);
             ms.Write(xmlbyte, 0, xmlbyte.Length);
             ms.Position = 0;
-            var x = new XmlSerializer(type);
-            object o = x.Deserialize(ms);
+            var serializer = new XmlSerializer(type);
+            object o = serializer.Deserialize(ms);
             ms.Close();
             return o;
         }
