@@ -42,8 +42,8 @@ namespace RegistryCleaner.BehaviorPatterns
         {
             if (!_internalList.ContainsKey(message))
                 return;            
-            foreach (var e in _internalList[message])
-                e.Invoke(args);            
+            foreach (var callback in _internalList[message])
+                callback.Invoke(args);            
         }    
     }
 }
