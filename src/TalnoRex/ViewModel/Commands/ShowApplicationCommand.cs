@@ -25,7 +25,6 @@ namespace TalnoRex.ViewModel.Commands
             {
                 minimazed = Boolean.Parse(parameter as string);
             }
-			Application.Current.MainWindow = Application.Current.MainWindow;			
 			Application.Current.MainWindow.Show();
             if (minimazed || Application.Current.MainWindow.WindowState == WindowState.Minimized)
             {
